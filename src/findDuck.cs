@@ -24,10 +24,8 @@ public class findDuck : MonoBehaviour
                 // Freezes deltaTime-based movement, but Update still runs, so while the duck stays
                 // in view this re-enables the canvas every frame.
                 Time.timeScale = 0f;
-                GameObject UI;
                 // Uses the first active object tagged "UI".
-                UI = GameObject.FindGameObjectWithTag("UI");
-                UI.GetComponent<Canvas>().enabled = true;
+                GameObject.FindGameObjectWithTag("UI").GetComponent<Canvas>().enabled = true;
             }
         }
 	}

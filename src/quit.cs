@@ -6,9 +6,7 @@ public class quit : MonoBehaviour {
 	void Update () {
         if(Input.GetMouseButton(0))
         {
-            GameObject IntroUI;
-            IntroUI = GameObject.FindGameObjectWithTag("IntroUI");
-            IntroUI.GetComponent<Canvas>().enabled = false;
+            GameObject.FindGameObjectWithTag("IntroUI").GetComponent<Canvas>().enabled = false;
         }
         if(Input.GetKey("escape"))
         {
@@ -39,9 +37,7 @@ public class quit : MonoBehaviour {
 
             // The spawners refill one beast per frame each, starting from the next Update.
             Time.timeScale = 1;
-            GameObject UI;
-            UI = GameObject.FindGameObjectWithTag("UI");
-            UI.GetComponent<Canvas>().enabled = false;
+            GameObject.FindGameObjectWithTag("UI").GetComponent<Canvas>().enabled = false;
         }
 
 	}
